@@ -83,7 +83,8 @@ namespace GalteRex
             OpenFileDialog O = new OpenFileDialog();
 
             O.Filter = ".vpf Updater Files | *.vpf";
-            if (O.ShowDialog() == DialogResult.OK)
+            // Locate File is disabled when the file came from the command line: it is read as given.
+            if (btnBrowse.Enabled && O.ShowDialog() == DialogResult.OK)
             {
                 szFile = O.FileName;
                 this.txtFile.Text = szFile;
@@ -154,6 +155,7 @@ namespace GalteRex
                 {
                     btnBrowse.Enabled = false;
                     txtFile.Text = arguments[1];
+                    this.Shown += new System.EventHandler(this.btnBrowse_Click);
                 }
             }
             catch
