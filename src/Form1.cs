@@ -302,6 +302,7 @@ namespace GalteRex
                     Address += hex.Substring(4, 2) + ")";
                 }
                 txtBT_Status.Text = "Connecting " + ReaderSN + " (" + Address ;
+                enteredPIN = txtPin.Text;
                 
 
                 this.wclClient.BluetoothParams.Address = Address;
@@ -461,6 +462,8 @@ namespace GalteRex
         /// </summary>
         private void txtSN_TextChanged(object sender, EventArgs e)
         {
+            // The address is derived again from the new serial on the next Connect.
+            Address = "";
             if (ValidateSNandPIN())
             {
                 grpConnection.Enabled = true;

@@ -19,6 +19,7 @@ namespace GalteRex
         private byte SOH = 0x01;
         private byte STX = 0x02;
         private byte ACK = 0x06;
+        private byte CTRLZ = 0x1A;
 
         private ushort MAXRETRANS = 5;
 
@@ -70,7 +71,10 @@ namespace GalteRex
                             return bt_recv_q.Dequeue();
                         }
                         else
+                        {
+                            Timer1.Enabled = false;
                             return 0;
+                        }
             }
         }
         #region Timer1 stuff
@@ -121,6 +125,7 @@ namespace GalteRex
             {
                 System.Windows.Forms.Application.DoEvents();
             }
+            TimerRequire.Dispose();
 
             for (int i = 0; i < length; i++)
             {
@@ -234,6 +239,8 @@ namespace GalteRex
                 if (c > 0)
                 {
                     xbuff = memcpy(xbuff, 3, src, len, c);
+                    // A short last block is padded to the block size.
+                    xbuff = memset(xbuff, 3 + c, CTRLZ, bufsz - c);
                     if (this.crc == 1)
                     {
                         ushort ccrc = CRC16.CRC16_ccitt(xbuff, 3, bufsz);
@@ -275,7 +282,7 @@ namespace GalteRex
                             {
                                 if (this.PacketSent != null) this.PacketSent(bufsz);
                                 this.packetno++;
-                                len += bufsz;
+                                len += Math.Min(bufsz, srcsz - len);
                                 sendPassed = true;
                             }
                             else if ((c != this.packetno) && (this.packetno == 0))
@@ -289,9 +296,9 @@ namespace GalteRex
                         {
                             if (this.PacketSent != null) 
                             this.PacketSent(bufsz);
-                            // Two ACK bytes also count as accepted; this path advances len but not
-                            // packetno.
-                            len += bufsz;
+                            // Two ACK bytes also count as accepted.
+                            this.packetno++;
+                            len += Math.Min(bufsz, srcsz - len);
                             sendPassed = true;
                         }
 
@@ -324,6 +331,13 @@ namespace GalteRex
             SPPClient.Write(buff, (uint)3);
             Array.Copy( xbuff, 3 ,buff, 0, 128);
             SPPClient.Write(buff, (uint)128);
+            if (size < 3 + 256)
+            {
+                // A 128-byte block: the rest is its trailer.
+                Array.Copy( xbuff, 3+128 ,buff, 0, size - 131);
+                SPPClient.Write(buff, (uint)(size - 131));
+                return;
+            }
             Array.Copy( xbuff, 3+128 ,buff, 0, 128);
             SPPClient.Write(buff, (uint)128);
             Array.Copy( xbuff, 3+256 ,buff, 0, 128);
@@ -336,9 +350,9 @@ namespace GalteRex
             SPPClient.Write(buff, (uint)128);
             Array.Copy( xbuff, 3+768 ,buff, 0, 128);
             SPPClient.Write(buff, (uint)128);
-            // The last piece takes 131 bytes to reach the end of xbuff, since 899 + 131 = 1030.
-            Array.Copy( xbuff, 3+896,buff, 0, 128+3);
-            SPPClient.Write(buff, (uint)128+3);
+            // The last piece takes the rest of the packet: the last 128 data bytes and the trailer.
+            Array.Copy( xbuff, 3+896,buff, 0, size - 899);
+            SPPClient.Write(buff, (uint)(size - 899));
 
 
         }

@@ -62,10 +62,14 @@ namespace GalteRex.Tests
                 Assert.False(connection.Enabled);
                 serial.Text = "123456x";
                 Assert.False(connection.Enabled);
-                serial.Text = "1234567";
+                serial.Text = "7654321";
                 Assert.True(connection.Enabled);
+                Button connect = UI.Get<Button>(form, "btConnect");
+                Assert.Single(UI.Dialogs(() => UI.Click(connect)));
 
-                Assert.Empty(UI.Dialogs(() => UI.Click(UI.Get<Button>(form, "btConnect"))));
+                // Another serial typed: the address follows it.
+                serial.Text = "1234567";
+                Assert.Empty(UI.Dialogs(() => UI.Click(connect)));
                 Assert.Equal("Connected.", UI.Get<TextBox>(form, "txtBT_Status").Text);
                 Assert.True(UI.Get<Button>(form, "btnUpgrade").Enabled);
             }

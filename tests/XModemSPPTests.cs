@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using wcl;
 using Xunit;
 
@@ -24,19 +25,24 @@ namespace GalteRex.Tests
             Environment.SetEnvironmentVariable("WCL_IMAGE", received);
             try
             {
-                // 300 blocks: the block number wraps after 255.
-                byte[] image = new byte[300 * 1024];
-                new Random(7).NextBytes(image);
-                wclClient client = Client("(00:1C:3E:40:00:01)");
-                Assert.Equal(wclErrors.WCL_E_SUCCESS, client.Connect());
-                XModemSPP xmodem = new XModemSPP(client);
-                int sent = 0;
-                xmodem.PacketSent += size => sent += size;
+                // 300 1K blocks: the block number wraps after 255. 1000 bytes in 128-byte blocks:
+                // the last one is short and padded with CTRL-Z.
+                foreach (bool use1K in new[] { true, false })
+                {
+                    byte[] image = new byte[use1K ? 300 * 1024 : 1000];
+                    new Random(7).NextBytes(image);
+                    wclClient client = Client("(00:1C:3E:40:00:01)");
+                    Assert.Equal(wclErrors.WCL_E_SUCCESS, client.Connect());
+                    XModemSPP xmodem = new XModemSPP(client);
+                    int sent = 0;
+                    xmodem.PacketSent += size => sent += size;
 
-                Assert.Equal(image.Length, xmodem.startTrans(image, image.Length, true));
-                Assert.Equal(image.Length, sent);
-                client.Disconnect();
-                Assert.Equal(image, File.ReadAllBytes(received));
+                    Assert.Equal(image.Length, xmodem.startTrans(image, image.Length, use1K));
+                    client.Disconnect();
+                    byte[] padded = image.Concat(Enumerable.Repeat((byte)0x1A, use1K ? 0 : 24)).ToArray();
+                    Assert.Equal(padded, File.ReadAllBytes(received));
+                    Assert.Equal(padded.Length, sent);
+                }
             }
             finally
             {
