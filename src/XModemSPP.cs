@@ -66,15 +66,12 @@ namespace GalteRex
                             // responsive.
                             System.Windows.Forms.Application.DoEvents();
                         }
+                        Timer1.Enabled = false;
                         if (bt_recv_q.Count > 0){
-                            Timer1.Enabled = false;
                             return bt_recv_q.Dequeue();
                         }
                         else
-                        {
-                            Timer1.Enabled = false;
                             return 0;
-                        }
             }
         }
         #region Timer1 stuff
