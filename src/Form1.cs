@@ -59,12 +59,12 @@ namespace GalteRex
             if (res == wclErrors.WCL_E_SUCCESS && radios.Count > 1)
             {
                 ret = new wclBluetoothRadio();
-                ret.Assign((wclBluetoothRadio)radios[0]);
+                ret.Assign(radios[0]);
             }
             else if (res == wclErrors.WCL_E_SUCCESS && radios.Count > 0)
             {
                 ret = new wclBluetoothRadio();
-                ret.Assign((wclBluetoothRadio)radios[0]);
+                ret.Assign(radios[0]);
             }
             
             if (ret == null)
@@ -208,7 +208,7 @@ namespace GalteRex
         public void ti_ByteParsed(uint address)
         {
             this.progressBar.Value = (int)address;
-            double progress = ((double)(this.progressBar.Value / (double)this.progressBar.Maximum)) * 100;
+            double progress = (this.progressBar.Value / (double)this.progressBar.Maximum) * 100;
             this.lblProgress.Text = status + ": " + progress.ToString("0.00") + "% completed.";
             Application.DoEvents();
         }
@@ -220,7 +220,7 @@ namespace GalteRex
         public void xmodem_PacketSent(int size)
         {
             this.progressBar.Increment(size);
-            double progress = ((double)(progressBar.Value / (double)this.progressBar.Maximum)) * 100;
+            double progress = (progressBar.Value / (double)this.progressBar.Maximum) * 100;
             this.lblProgress.Text = status + ": " + progress.ToString("0.00") + "% completed.";
             Application.DoEvents();
         }

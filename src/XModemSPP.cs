@@ -249,7 +249,7 @@ namespace GalteRex
                         byte ccks = 0;
                         for (i = 3; i < (bufsz + 3); ++i)
                         {
-                            ccks = (byte)((int)ccks + (int)xbuff[i]);
+                            ccks = (byte)(ccks + xbuff[i]);
                         }
                         xbuff[bufsz + 3] = ccks;
                     }
@@ -325,9 +325,9 @@ namespace GalteRex
             // break it up into 128-byte pieces for mobile
             byte[] buff = new byte[256];
             Array.Copy( xbuff, 0 ,buff, 0, 3);
-            SPPClient.Write(buff, (uint)3);
+            SPPClient.Write(buff, 3);
             Array.Copy( xbuff, 3 ,buff, 0, 128);
-            SPPClient.Write(buff, (uint)128);
+            SPPClient.Write(buff, 128);
             if (size < 3 + 256)
             {
                 // A 128-byte block: the rest is its trailer.
@@ -336,17 +336,17 @@ namespace GalteRex
                 return;
             }
             Array.Copy( xbuff, 3+128 ,buff, 0, 128);
-            SPPClient.Write(buff, (uint)128);
+            SPPClient.Write(buff, 128);
             Array.Copy( xbuff, 3+256 ,buff, 0, 128);
-            SPPClient.Write(buff, (uint)128);
+            SPPClient.Write(buff, 128);
             Array.Copy( xbuff, 3+384 ,buff, 0, 128);
-            SPPClient.Write(buff, (uint)128);
+            SPPClient.Write(buff, 128);
             Array.Copy( xbuff, 3+512 ,buff, 0, 128);
-            SPPClient.Write(buff, (uint)128);
+            SPPClient.Write(buff, 128);
             Array.Copy( xbuff, 3+640 ,buff, 0, 128);
-            SPPClient.Write(buff, (uint)128);
+            SPPClient.Write(buff, 128);
             Array.Copy( xbuff, 3+768 ,buff, 0, 128);
-            SPPClient.Write(buff, (uint)128);
+            SPPClient.Write(buff, 128);
             // The last piece takes the rest of the packet: the last 128 data bytes and the trailer.
             Array.Copy( xbuff, 3+896,buff, 0, size - 899);
             SPPClient.Write(buff, (uint)(size - 899));
