@@ -79,15 +79,13 @@ namespace GalteRex
 
         private void btnBrowse_Click(object sender, System.EventArgs e)
         { 
-            string szFile;
             OpenFileDialog O = new OpenFileDialog();
 
             O.Filter = ".vpf Updater Files | *.vpf";
             // Locate File is disabled when the file came from the command line: it is read as given.
             if (btnBrowse.Enabled && O.ShowDialog() == DialogResult.OK)
             {
-                szFile = O.FileName;
-                this.txtFile.Text = szFile;
+                this.txtFile.Text = O.FileName;
             }
             // A path shorter than five characters, such as an empty box after a cancelled dialog,
             // stops processing before any parsing.

@@ -42,9 +42,7 @@ namespace GalteRex
 
         public void SPPClient_OnData(object sender,wclDataEventArgs e)
         {
-            byte[] DataString = e.Data;
-
-            foreach(byte b in DataString){
+            foreach(byte b in e.Data){
                 bt_recv_q.Enqueue(b);
             }
         }
@@ -166,9 +164,7 @@ namespace GalteRex
                     ii++;
                 }
                 
-                String firmwareReply = encoding.GetString(dataArray);
-                txtLen = bt_recv_q.Count;
-                return firmwareReply;
+                return encoding.GetString(dataArray);
             }
         }
 
@@ -186,7 +182,6 @@ namespace GalteRex
             Timer1.Elapsed += new System.Timers.ElapsedEventHandler(Timer1_Elapsed);
             
             SPPClient.OnData += new wclDataEventHandler(SPPClient_OnData);
-            String firmwareReply;
             Byte[] DataArray = Encoding.ASCII.GetBytes("/.BlowJTAG" + "\r" + "\n");
             SPPClient.Write(DataArray, (uint)DataArray.Length);
             System.Threading.Thread.Sleep(100);
@@ -195,8 +190,7 @@ namespace GalteRex
             System.Windows.Forms.Application.DoEvents();
             // The reply to the first command is drained here so it cannot be mistaken for the echo
             // checked below.
-            firmwareReply = ReadExisting();
-            int replyLen = firmwareReply.Length;
+            ReadExisting();
 
             DataArray = Encoding.ASCII.GetBytes("/.up" + "\r" + "\n");
             SPPClient.Write(DataArray, (uint)DataArray.Length);
@@ -207,9 +201,7 @@ namespace GalteRex
             System.Windows.Forms.Application.DoEvents();
             
             byte[] expectedRead = new byte[]{(byte)'/', (byte)'.', (byte)'u', (byte)'p', (byte)'\r'};
-            bool readSuccess = PatternRequire(expectedRead);
-
-            if (!readSuccess)
+            if (!PatternRequire(expectedRead))
             {
                 return 0;
             }
@@ -314,8 +306,7 @@ namespace GalteRex
 
             } while (sendPassed == true);
 
-            string txtReplyAsString = ReadExisting();
-            int txtReplyAsStringLen = txtReplyAsString.Length;
+            ReadExisting();
 
             return -4;
         }
