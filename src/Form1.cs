@@ -109,8 +109,8 @@ namespace GalteRex
             TI_TXT ti = new TI_TXT(filename, startAddress, endAddress, fillBlock);
             // Use this method to monitor the progress of the loaded file if needed
             ti.ByteParsed += new TI_TXT.ByteParsedEventHandler(this.ti_ByteParsed);
-            // The ProgressBar's maximum value is the number of bytes that are going to be parsed
-            this.progressBar.Maximum = 262144;
+            // The ProgressBar's value is the address of the byte parsed, so it runs up to endAddress.
+            this.progressBar.Maximum = endAddress;
 
             buffer = ti.getBytes();
             status = "File parsed ok";

@@ -114,8 +114,7 @@ namespace GalteRex
                         _serialNumber *= 256;
                         temp = _address.Substring(16, 2);
                         _serialNumber += int.Parse(temp, System.Globalization.NumberStyles.HexNumber);
-                        _serialNumber = 4194304 - _serialNumber;
-                        _serialNumber = -_serialNumber;
+                        _serialNumber -= 4194304;
                         item = lvDevices.Items.Add(_serialNumber.ToString());
                     device.GetName(e.Radio, out _real_device_name);
                     device.GetRSSI(e.Radio, out _device_db);
