@@ -79,13 +79,13 @@ namespace GalteRex
 
         private void btnBrowse_Click(object sender, System.EventArgs e)
         { 
-            OpenFileDialog O = new OpenFileDialog();
+            OpenFileDialog dialog = new OpenFileDialog();
 
-            O.Filter = ".vpf Updater Files | *.vpf";
+            dialog.Filter = ".vpf Updater Files | *.vpf";
             // Locate File is disabled when the file came from the command line: it is read as given.
-            if (btnBrowse.Enabled && O.ShowDialog() == DialogResult.OK)
+            if (btnBrowse.Enabled && dialog.ShowDialog() == DialogResult.OK)
             {
-                this.txtFile.Text = O.FileName;
+                this.txtFile.Text = dialog.FileName;
             }
             // A path shorter than five characters, such as an empty box after a cancelled dialog,
             // stops processing before any parsing.
@@ -333,10 +333,10 @@ namespace GalteRex
                     Device.OnPINRequest += new wclBluetoothDevicePINRequestEventHandler(this.Device_OnPINRequest);
                     // Pairing runs after Connect has returned success. Any PIN or passkey request
                     // raised during pairing is answered by the handlers attached just above.
-                    int Num = Device.Pair(Radio);
-                    if (Num != wclErrors.WCL_E_SUCCESS)
+                    int pairResult = Device.Pair(Radio);
+                    if (pairResult != wclErrors.WCL_E_SUCCESS)
                     {
-                        this.enunciate_BT_error(Num);
+                        this.enunciate_BT_error(pairResult);
                         // A failed pairing drops the serial link so the user can retry Connect
                         // from a clean state.
                         this.wclClient.Disconnect();
@@ -397,13 +397,13 @@ namespace GalteRex
         private void btDiscover_Click(object sender, EventArgs e)
         {
             
-            FormDiscover f2 = new FormDiscover();
-            f2.ShowDialog();
-            if (f2.DialogResult == System.Windows.Forms.DialogResult.OK)
+            FormDiscover formDiscover = new FormDiscover();
+            formDiscover.ShowDialog();
+            if (formDiscover.DialogResult == System.Windows.Forms.DialogResult.OK)
             {
-                txtSN.Text = f2.ReturnSNString;
+                txtSN.Text = formDiscover.ReturnSNString;
                 ReaderSN = txtSN.Text;
-                Address = f2.ReturnAddressString;
+                Address = formDiscover.ReturnAddressString;
             }
             else
             {

@@ -134,7 +134,7 @@ namespace GalteRex
         }
 
         /// <summary>
-        /// Behavior similar to SerailPort.ReadExisting(). Read the existing bytes without blocking
+        /// Behavior similar to SerialPort.ReadExisting(). Read the existing bytes without blocking
         /// or waiting for any timeout.
         /// </summary>
         /// <returns></returns>
@@ -217,8 +217,8 @@ namespace GalteRex
 
                 System.Windows.Forms.Application.DoEvents();
 
-                //OneK: PacketSize = 1024, xbuff[0] = STX
-                //OneHundreedEight: PacketSize = 128, xbuff[0] = SOH
+                // 1K: bufsz = 1024, xbuff[0] = STX
+                // 128: bufsz = 128, xbuff[0] = SOH
                 xbuff[0] = use1K ? this.STX : this.SOH;
                 // The block number is followed by its ones' complement.
                 xbuff[1] = packetno;
